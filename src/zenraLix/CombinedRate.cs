@@ -21,7 +21,7 @@ namespace zenraLix {
 		
 		#region Constructors
 		static CombinedRate() {
-			__valNull = new CombinedRate(new InventoryRate[0]);
+			__valNull = new CombinedRate(null);
 		}
 		
 		/// <summary>

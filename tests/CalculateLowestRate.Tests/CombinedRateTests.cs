@@ -40,5 +40,13 @@ namespace CalculateLowestRate.Tests
             Assert.Contains("\n   - Daily Rate: $80, Total Amount: $80, From: " + new DateTime(2026, 3, 2).ToShortDateString(), strSummary);
             Assert.EndsWith("Daily Rate: $91, From: " + new DateTime(2026, 3, 3).ToShortDateString() + " - To: " + new DateTime(2026, 3, 3).ToShortDateString() + "\n", strSummary);
         }
+
+        [Fact]
+        public void NullIsNull()
+        {
+            Assert.True(CombinedRate.Null.IsNull);
+            Assert.False(CombinedRate.Null < new CombinedRate(valLate));
+            Assert.Throws<NullReferenceException>(() => (double) CombinedRate.Null);
+        }
     }
 }

@@ -40,6 +40,7 @@ namespace CalculateLowestRate.Tests
             Assert.Throws<ArgumentOutOfRangeException>(() => new RateElement(100, 1, 0));
             Assert.True(RateElement.Null.IsNull);
             Assert.Equal("RateElement.Null", RateElement.Null.ToString());
+            Assert.Throws<NullReferenceException>(() => (double) RateElement.Null);
         }
     }
 }

@@ -164,7 +164,7 @@ namespace zenraLix
             double	dblMoney = operandA.Amount;
             
             // cant convert Null's
-            if (operandA == RateElement.Null)
+            if (operandA.IsNull)
                 throw new System.NullReferenceException("Can not convert a Null RateElement.");
             
             return dblMoney;

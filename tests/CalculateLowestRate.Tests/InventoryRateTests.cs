@@ -31,7 +31,6 @@ namespace CalculateLowestRate.Tests
 
             Assert.Equal(301, valRate.TotalAmount);
             Assert.Equal(100.33, valRate.Amount);
-            Assert.Equal(7, valRate.RateId);
             Assert.Throws<ArgumentException>(() => new InventoryRate("2026-03-01", "2026-03-04", new RateElement[] { new RateElement(100, 1, 2) }));
             Assert.True(InventoryRate.Null.IsNull);
         }

@@ -129,7 +129,7 @@ namespace zenraLix {
 				} else {
 					throw new System.InvalidOperationException("The combination of two CombinedRate must be contiguous.");
 				}
-			} else if (!operandA.IsNull) {
+			} else if (operandA.IsNull) {
 				crtReturn = operandB;
 			}
 			
@@ -146,7 +146,7 @@ namespace zenraLix {
 		#endregion
 		
 		#region Public Fields
-		public double DailyRate { get { return Math.Sign(this.TotalRate) * (((int)(Math.Abs(this.TotalRate) / (this.RatePeriod.Span.Days + 1) * 100 + 0.5)) / 100.0); } }
+		public double DailyRate { get { return Double.IsNaN(this.TotalRate) ? Double.NaN : Math.Sign(this.TotalRate) * (((int)(Math.Abs(this.TotalRate) / (this.RatePeriod.Span.Days + 1) * 100 + 0.5)) / 100.0); } }
 		public double TotalRate { get { return this._dblTotalRate; } }
 		public InventoryRate[] InventoryRates { get { 
 			InventoryRate[] objReturn = null;
@@ -192,7 +192,7 @@ namespace zenraLix {
 			stbReturn.Append(this.TotalRate);
 			stbReturn.Append("\n\n");
 			
-			foreach (InventoryRate valRateItem in this.InventoryRates) {
+			foreach (InventoryRate valRateItem in this.InventoryRates ?? new InventoryRate[0]) {
 				stbReturn.Append("Daily Rate: $");
 				stbReturn.Append(valRateItem.Amount);
 				stbReturn.Append(", From: ");

@@ -308,7 +308,7 @@ namespace zenraLix {
 				return reReturn;
 			}
 		}
-		public double Amount { get { return Math.Sign(this._dblTotalAmount) * ((int)(Math.Abs(this._dblTotalAmount) / (this.RatePeriod.Span.Days + 1) * 100 + 0.5))/100.0; } }
+		public double Amount { get { return Double.IsNaN(this._dblTotalAmount) ? Double.NaN : Math.Sign(this._dblTotalAmount) * ((int)(Math.Abs(this._dblTotalAmount) / (this.RatePeriod.Span.Days + 1) * 100 + 0.5))/100.0; } }
 		public bool IsNull { get { return (this.RateElements == null); } }
 		public double TotalAmount { get { return this._dblTotalAmount; } }
         public int RateId { get { return this._rateId; } }

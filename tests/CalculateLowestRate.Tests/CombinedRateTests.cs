@@ -46,6 +46,9 @@ namespace CalculateLowestRate.Tests
         {
             Assert.True(CombinedRate.Null.IsNull);
             Assert.False(CombinedRate.Null < new CombinedRate(valLate));
+            Assert.Equal(91, (CombinedRate.Null + new CombinedRate(valLate)).TotalRate);
+            Assert.Equal(91, (new CombinedRate(valLate) + CombinedRate.Null).TotalRate);
+            Assert.Equal("Daily Rate: " + double.NaN + "\nTotal Rate: " + double.NaN + "\n\n", CombinedRate.Null.ToString());
             Assert.Throws<NullReferenceException>(() => (double) CombinedRate.Null);
         }
     }

@@ -31,6 +31,8 @@ namespace CalculateLowestRate.Tests
             Assert.False(valSecond | valFirst);
             Assert.True(RateElement.ValidForDatePeriod(valPeriod, new RateElement[] { valFirst, valSecond }));
             Assert.False(RateElement.ValidForDatePeriod(valPeriod + 1, new RateElement[] { valFirst, valSecond }));
+            Assert.False(RateElement.ValidForDatePeriod(valPeriod, new RateElement[] { valFirst, new RateElement(150, 3, 2) }));
+            Assert.False(RateElement.ValidForDatePeriod(valPeriod, new RateElement[] { new RateElement(100, 0, 3) }));
             Assert.False(RateElement.AreContiguous(valFirst, new RateElement(150, 4, 1)));
         }
 

@@ -90,7 +90,7 @@ namespace zenraLix
                 {
                     for (uint i = Elmt.StartingDay; i < (Elmt.StartingDay + Elmt.Days); i++)
                     {
-                        if (blDays[i-1] == true)
+                        if (i == 0 || i > blDays.Length || blDays[i-1] == true)
                         {
                             intCount = 0;
                             break;

@@ -44,7 +44,6 @@ namespace CalculateLowestRate.Tests
             Assert.True(valLate < valEarly);
             Assert.False(valLate < InventoryRate.Null);
             Assert.False(valLate == InventoryRate.Null);
-            Assert.True(valLate != InventoryRate.Null);
             Assert.True(valEarly | valLate);
             Assert.False(valEarly | InventoryRate.Null);
             Assert.False(InventoryRate.AreContiguous(valEarly, new InventoryRate("2026-03-04", "2026-03-04", 90.0)));

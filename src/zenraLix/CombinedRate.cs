@@ -207,9 +207,9 @@ namespace zenraLix {
 						stbReturn.Append(", Total Amount: $");
 						stbReturn.Append(valRateElementItem.TotalAmount);
 						stbReturn.Append(", From: ");
-						stbReturn.Append(new DateTime(valRateItem.RatePeriod.FromDate.AddDays(valRateElementItem.StartingDay - 1).Ticks).ToShortDateString());
+						stbReturn.Append(valRateItem.RatePeriod.FromDate.AddDays(valRateElementItem.StartingDay - 1).ToShortDateString());
 						stbReturn.Append(" - To: ");
-						stbReturn.Append(new DateTime(valRateItem.RatePeriod.FromDate.AddDays(valRateElementItem.StartingDay + valRateElementItem.Days - 2).Ticks).ToShortDateString());
+						stbReturn.Append(valRateItem.RatePeriod.FromDate.AddDays(valRateElementItem.StartingDay + valRateElementItem.Days - 2).ToShortDateString());
 					}
 				}
 				stbReturn.Append("\n");

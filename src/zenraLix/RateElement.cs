@@ -121,7 +121,7 @@ namespace zenraLix
 
         public double TotalAmount
         {
-            get { return (this._dblAmount * ((double) this._uintDays)); }
+            get { return (this._dblAmount * this._uintDays); }
         }
 
         public double Amount
